@@ -68,6 +68,7 @@ namespace QuestionManager
             // 
             // dataGridViewQuestions
             // 
+            this.dataGridViewQuestions.AllowUserToAddRows = false;
             this.dataGridViewQuestions.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
@@ -88,12 +89,14 @@ namespace QuestionManager
             this.dataGridViewContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.resetColumnsMenuItem});
             this.dataGridViewContextMenu.Name = "dataGridViewContextMenu";
-            this.dataGridViewContextMenu.Size = new System.Drawing.Size(68, 26);
+            this.dataGridViewContextMenu.Size = new System.Drawing.Size(181, 26);
             // 
             // resetColumnsMenuItem
             // 
             this.resetColumnsMenuItem.Name = "resetColumnsMenuItem";
-            this.resetColumnsMenuItem.Size = new System.Drawing.Size(67, 22);
+            this.resetColumnsMenuItem.Size = new System.Drawing.Size(180, 22);
+            this.resetColumnsMenuItem.Text = "Reset Column Widths";
+            this.resetColumnsMenuItem.Click += new System.EventHandler(this.resetColumnsMenuItem_Click);
             // 
             // panel1
             // 

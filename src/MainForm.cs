@@ -279,7 +279,73 @@ namespace QuestionManager
                 return true;
             }
 
+            if (keyData == (Keys.Control | Keys.Z))
+            {
+                RestoreQuestions(undoStack, redoStack, "Undo");
+                return true;
+            }
+
+            if (keyData == (Keys.Control | Keys.Y))
+            {
+                RestoreQuestions(redoStack, undoStack, "Redo");
+                return true;
+            }
+
             return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>
+        /// A deep copy of the bank: edits change the bound Question objects in place, so the undo
+        /// history cannot share them.
+        /// </summary>
+        private List<Question> CopyQuestions()
+        {
+            return JsonConvert.DeserializeObject<List<Question>>(JsonConvert.SerializeObject(questions));
+        }
+
+        /// <summary>
+        /// Records the bank as it was before a change. Only the newest MAX_UNDO_HISTORY copies are
+        /// kept, and a new change clears the redo history.
+        /// </summary>
+        private void SaveUndoState(List<Question> state)
+        {
+            undoStack.Push(state);
+            if (undoStack.Count > MAX_UNDO_HISTORY)
+            {
+                var kept = undoStack.Take(MAX_UNDO_HISTORY).Reverse().ToList();
+                undoStack.Clear();
+                kept.ForEach(undoStack.Push);
+            }
+            redoStack.Clear();
+        }
+
+        /// <summary>
+        /// Undo and redo alike: the current bank goes onto the other stack and the last copy on
+        /// this one is shown and saved.
+        /// </summary>
+        private void RestoreQuestions(Stack<List<Question>> from, Stack<List<Question>> to, string action)
+        {
+            if (from.Count == 0)
+            {
+                statusLabel.Text = $"ℹ Nothing to {action.ToLower()}";
+                return;
+            }
+
+            to.Push(CopyQuestions());
+            questions = new BindingList<Question>(from.Pop());
+            dataGridViewQuestions.DataSource = questions;
+            SaveQuestions();
+            statusLabel.Text = $"✓ {action} done | Total: {questions.Count} questions";
+        }
+
+        private void resetColumnsMenuItem_Click(object sender, EventArgs e)
+        {
+            // The columns are sized first: each width change is saved as it happens, and the
+            // defaults are then written over those.
+            AdjustColumnWidthsToFormSize();
+            columnWidths = new Dictionary<string, int>(defaultColumnWidths);
+            SaveColumnSettings();
+            statusLabel.Text = $"✓ Column widths reset to defaults";
         }
 
         private void SelectAllQuestions()
@@ -306,6 +372,7 @@ namespace QuestionManager
                 return;
             }
 
+            SaveUndoState(CopyQuestions());
             foreach (var question in selectedRows)
             {
                 questions.Remove(question);
@@ -423,9 +490,9 @@ namespace QuestionManager
             {
                 if (form.ShowDialog() == DialogResult.OK && form.Question != null)
                 {
-                    // The new Id is the current count plus one. After deletions this can equal an
-                    // existing Id.
-                    form.Question.Id = questions.Count + 1;
+                    SaveUndoState(CopyQuestions());
+                    // The new Id is one more than the highest Id in the bank.
+                    form.Question.Id = questions.Select(q => q.Id).DefaultIfEmpty().Max() + 1;
                     questions.Add(form.Question);
                     SaveQuestions();
                     statusLabel.Text = $"✓ Question added successfully! | Total: {questions.Count} questions";
@@ -443,10 +510,12 @@ namespace QuestionManager
             // are needed.
             if (dataGridViewQuestions.CurrentRow?.DataBoundItem is Question question)
             {
+                var before = CopyQuestions();
                 using (var form = new QuestionForm(question))
                 {
                     if (form.ShowDialog() == DialogResult.OK)
                     {
+                        SaveUndoState(before);
                         SaveQuestions();
                         dataGridViewQuestions.Refresh();
                         statusLabel.Text = $"✓ Question updated successfully!";
@@ -504,6 +573,7 @@ namespace QuestionManager
                             return;
                         }
 
+                        var before = CopyQuestions();
                         int importedCount = 0;
 
                         switch (fileExtension)
@@ -534,6 +604,7 @@ namespace QuestionManager
                         // before an exception stay in memory unsaved.
                         if (importedCount > 0)
                         {
+                            SaveUndoState(before);
                             SaveQuestions();
                             statusLabel.Text = $"✓ Successfully imported {importedCount} questions! | Total: {questions.Count} questions";
                         }
@@ -992,7 +1063,7 @@ namespace QuestionManager
 
                     Question question = new Question
                     {
-                        Id = questions.Count + 1,
+                        Id = questions.Select(q => q.Id).DefaultIfEmpty().Max() + 1,
                         QuestionText = questionText,
                         OptionA = worksheet.Cells[row, 2]?.Text?.Trim() ?? "",
                         OptionB = worksheet.Cells[row, 3]?.Text?.Trim() ?? "",
@@ -1118,10 +1189,10 @@ namespace QuestionManager
                     }
 
                     string qText = ExtractQuestionText(line);
-                    // The Id is taken from the bank size at the moment the question starts. Later
-                    // answer-key lines are matched against these Ids, not against the numbers
-                    // printed in the source.
-                    currentQ = new Question { Id = questions.Count + 1, QuestionText = qText, Category = category };
+                    // The Id is one more than the highest Id in the bank at the moment the question
+                    // starts. Later answer-key lines are matched against these Ids, not against the
+                    // numbers printed in the source.
+                    currentQ = new Question { Id = questions.Select(q => q.Id).DefaultIfEmpty().Max() + 1, QuestionText = qText, Category = category };
                     optCount = 0;
                 }
                 else if (currentQ != null && IsOptionLine(line))
