@@ -394,11 +394,12 @@ namespace QuestionManager
         /// </summary>
         private void LoadQuestions()
         {
+            string json = null;
             try
             {
                 if (File.Exists(dataFilePath))
                 {
-                    string json = File.ReadAllText(dataFilePath);
+                    json = File.ReadAllText(dataFilePath);
                     
                     var questionList = JsonConvert.DeserializeObject<List<Question>>(json);
                     if (questionList != null)
@@ -414,6 +415,11 @@ namespace QuestionManager
             }
             catch (Exception ex)
             {
+                // The next save rewrites questions.json, so text that could not be read is kept aside.
+                if (json != null)
+                {
+                    File.WriteAllText(dataFilePath + ".bak", json);
+                }
                 MessageBox.Show($"Error loading questions: {ex.Message}", "Error", 
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -1127,9 +1133,9 @@ namespace QuestionManager
             {
                 string current = lines[i];
 
-                // Any line whose uppercase form contains one of the header words is discarded
-                // before merging. This covers whole real lines, such as any line mentioning "PAGE"
-                // or "QUESTIONS", not only true page headers.
+                // Any other line whose uppercase form contains one of the header words is discarded
+                // before merging. This covers whole real lines, such as wrapped text mentioning
+                // "PAGE" or "QUESTIONS", not only true page headers.
                 if (IsPageHeaderOrFooter(current))
                     continue;
 
@@ -1161,12 +1167,15 @@ namespace QuestionManager
             int optCount = 0;
 
             List<string> answerKeyLines = new List<string>();
+            // The questions read from this text, and the same questions by their printed number.
+            List<Question> parsed = new List<Question>();
+            Dictionary<int, Question> parsedByNumber = new Dictionary<int, Question>();
 
             for (int i = 0; i < mergedLines.Count; i++)
             {
                 string line = mergedLines[i];
 
-                // This test runs before IsQuestionLine. A line such as "12. A" or one containing a
+                // This test runs before IsQuestionLine. A line such as "12. A" or one starting with a
                 // key word is collected for the answer key and never starts a question, even
                 // though it also matches the question pattern.
                 if (LooksLikeAnswerKeyBlock(line))
@@ -1181,18 +1190,13 @@ namespace QuestionManager
                     // rules must stay in step with the final check after the loop.
                     if (currentQ != null && !string.IsNullOrWhiteSpace(currentQ.QuestionText) && optCount > 0)
                     {
-                        if ("ABCD".Contains(char.ToUpper(currentQ.CorrectAnswer)))
-                        {
-                            questions.Add(currentQ);
-                            importedCount++;
-                        }
+                        parsed.Add(currentQ);
                     }
 
                     string qText = ExtractQuestionText(line);
-                    // The Id is one more than the highest Id in the bank at the moment the question
-                    // starts. Later answer-key lines are matched against these Ids, not against the
-                    // numbers printed in the source.
-                    currentQ = new Question { Id = questions.Select(q => q.Id).DefaultIfEmpty().Max() + 1, QuestionText = qText, Category = category };
+                    currentQ = new Question { QuestionText = qText, Category = category };
+                    // Answer-key lines are matched against the number printed before the question.
+                    parsedByNumber[int.Parse(System.Text.RegularExpressions.Regex.Match(line, @"\d{1,3}").Value)] = currentQ;
                     optCount = 0;
                 }
                 else if (currentQ != null && IsOptionLine(line))
@@ -1212,7 +1216,7 @@ namespace QuestionManager
                         optCount++;
                     }
                 }
-                else if (currentQ != null && IsAnswerLine(line))
+                else if (currentQ != null && optCount > 0 && IsAnswerLine(line))
                 {
                     char? ans = ExtractAnswer(line);
                     if (ans != null && "ABCD".Contains(ans.Value))
@@ -1230,8 +1234,8 @@ namespace QuestionManager
                 }
                 else
                 {
-                    // Free text before any option extends the question text. Free text after an
-                    // option extends the last filled option.
+                    // Free text before any option, an answer-like line too, extends the question
+                    // text. Free text after an option extends the last filled option.
                     if (currentQ != null && optCount == 0)
                     {
                         currentQ.QuestionText += " " + line;
@@ -1247,29 +1251,36 @@ namespace QuestionManager
             // text is not lost.
             if (currentQ != null && !string.IsNullOrWhiteSpace(currentQ.QuestionText) && optCount > 0)
             {
-                if ("ABCD".Contains(char.ToUpper(currentQ.CorrectAnswer)))
-                {
-                    questions.Add(currentQ);
-                    importedCount++;
-                }
+                parsed.Add(currentQ);
             }
 
             // If we found an answer key block, try to apply by number
-            if (importedCount > 0 && answerKeyLines.Count > 0)
+            if (parsed.Count > 0 && answerKeyLines.Count > 0)
             {
-                TryApplyAnswerKeysFromBlocks(answerKeyLines);
+                TryApplyAnswerKeysFromBlocks(answerKeyLines, parsedByNumber);
+            }
+
+            // A question joins the bank only with an answer A to D, given inline or by the key. Its
+            // Id is one more than the highest Id in the bank.
+            foreach (var q in parsed)
+            {
+                if ("ABCD".Contains(char.ToUpper(q.CorrectAnswer)))
+                {
+                    q.Id = questions.Select(x => x.Id).DefaultIfEmpty().Max() + 1;
+                    questions.Add(q);
+                    importedCount++;
+                }
             }
 
             return importedCount;
         }
 
         /// <summary>
-        /// Applies "number + letter" pairs from collected key lines to bank questions whose Id
-        /// equals the number. Example: "1-A 2-c" sets question Id 1 to 'A' and Id 2 to 'C'. The
-        /// lookup covers the whole bank, not only this import. Numbers with no matching Id are
-        /// ignored.
+        /// Applies "number + letter" pairs from collected key lines to the imported questions that
+        /// were printed with that number. Example: "1-A 2-c" sets question 1 to 'A' and question 2
+        /// to 'C'. Numbers with no matching question are ignored.
         /// </summary>
-        private void TryApplyAnswerKeysFromBlocks(List<string> answerKeyLines)
+        private void TryApplyAnswerKeysFromBlocks(List<string> answerKeyLines, Dictionary<int, Question> parsedByNumber)
         {
             // Extract all numbers followed by letters
             string combined = string.Join(" ", answerKeyLines);
@@ -1280,8 +1291,7 @@ namespace QuestionManager
             {
                 int qnum = int.Parse(m.Groups[1].Value);
                 char ans = char.ToUpper(m.Groups[2].Value[0]);
-                var td = questions.FirstOrDefault(q => q.Id == qnum);
-                if (td != null)
+                if (parsedByNumber.TryGetValue(qnum, out var td))
                 {
                     td.CorrectAnswer = ans;
                 }
@@ -1321,9 +1331,10 @@ namespace QuestionManager
         private bool IsPageHeaderOrFooter(string line)
         {
             if (string.IsNullOrWhiteSpace(line)) return true;
-            // These are tested with Contains on the uppercase line, not as whole-line matches.
+            // These are tested with Contains on the uppercase line, not as whole-line matches. A
+            // question or option line is never a header.
             string[] headers = { "DIRECTOR OF PHOTOGRAPHY", "EXAM PAPER", "===== PAGE", "ANSWER KEY", "CONTENTS", "PAGE", "QUESTIONS" };
-            return headers.Any(header => line.ToUpper().Contains(header));
+            return !IsQuestionLine(line) && !IsOptionLine(line) && headers.Any(header => line.ToUpper().Contains(header));
         }
 
         private bool IsQuestionLine(string line)
@@ -1349,8 +1360,8 @@ namespace QuestionManager
         {
             if (string.IsNullOrWhiteSpace(line)) return false;
             // The marker must be followed by whitespace. "A. text" qualifies, but "A.text" does
-            // not.
-            return System.Text.RegularExpressions.Regex.IsMatch(line, @"^\s*(?:\(?[A-Da-d]\)?|Option\s+[A-Da-d])\s*[\.\)\:\-]?\s+");
+            // not. A bare letter needs a separator or brackets, so "A word" is not an option.
+            return System.Text.RegularExpressions.Regex.IsMatch(line, @"^\s*(?:\([A-Da-d]\)|[A-Da-d]\s*[\.\)\:\-]|Option\s+[A-Da-d])\s*[\.\)\:\-]?\s+");
         }
 
         private (char optionChar, string optionText)? ExtractOption(string line)
@@ -1367,11 +1378,11 @@ namespace QuestionManager
         private bool LooksLikeAnswerKeyBlock(string line)
         {
             // Detect lines that look like an "answer key" (e.g., "Answers: 1-A 2-C ..." or "ANSWERS\n1 A\n2 B").
-            if (System.Text.RegularExpressions.Regex.IsMatch(line, @"\b(ANSWERS|ANSWER\s+KEY|KEY|ANS:)\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+            if (System.Text.RegularExpressions.Regex.IsMatch(line, @"^\s*(ANSWERS|ANSWER\s+KEY|KEY|ANS:)\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
                 return true;
 
-            // Also detect lines that include multiple "number" + letter patterns.
-            if (System.Text.RegularExpressions.Regex.IsMatch(line, @"\d{1,3}\s*[\.\-:]\s*[A-Da-d]\b"))
+            // Also detect lines that hold only "number" + letter patterns.
+            if (System.Text.RegularExpressions.Regex.IsMatch(line, @"^\s*(\d{1,3}\s*[\.\-:]\s*[A-Da-d]\b[\s,;]*)+$"))
                 return true;
 
             // If line has multiple single-letter tokens, maybe it's a key.

@@ -194,6 +194,46 @@ namespace QuestionManager.Tests
         }
 
         [Test]
+        public void TextThatLooksLikeAKeyAHeaderAnAnswerOrAnOptionStaysInItsQuestion()
+        {
+            Start();
+            string path = DataFile("quiz.txt");
+            File.WriteAllLines(path, new[]
+            {
+                "1. A triangle has how many sides?", "A. Three", "B. Four", "Answer: A",
+                "2. Which page of a book holds the key words?", "A. The index at the back", "B. The cover", "Answer: A",
+                "3. Which of these words is spelled", "correctly in English?", "A. Recieve", "B. Receive", "Answer: B",
+                "4. Which word names", "a colour of the rainbow?", "A. Stone", "B. Red", "Answer: B",
+            });
+
+            Assert.That(Call(form, "ImportFromText", path, "English"), Is.EqualTo(4));
+            Assert.That(Bank.Select(q => q.QuestionText), Is.EqualTo(new[]
+            {
+                "A triangle has how many sides?", "Which page of a book holds the key words?",
+                "Which of these words is spelled correctly in English?", "Which word names a colour of the rainbow?",
+            }));
+            Assert.That(Bank.Select(q => q.OptionA), Is.EqualTo(new[] { "Three", "The index at the back", "Recieve", "Stone" }));
+            Assert.That(Bank.Select(q => q.CorrectAnswer), Is.EqualTo(new[] { 'A', 'A', 'B', 'B' }));
+        }
+
+        [Test]
+        public void AnswerKeyAnswersTheImportedQuestionsByTheirPrintedNumberOnly()
+        {
+            Start(Q(1, "Old one?", answer: 'A'), Q(2, "Old two?", answer: 'A'));
+            string path = DataFile("quiz.txt");
+            File.WriteAllLines(path, new[]
+            {
+                "1. Which planet is nearest the Sun?", "A. Mercury", "B. Venus",
+                "2. How many legs has a spider?", "A. Six", "B. Eight",
+                "Answers: 1-A 2-B",
+            });
+
+            Assert.That(Call(form, "ImportFromText", path, "Science"), Is.EqualTo(2));
+            Assert.That(Bank.Select(q => q.Id), Is.EqualTo(new[] { 1, 2, 3, 4 }));
+            Assert.That(Bank.Select(q => q.CorrectAnswer), Is.EqualTo(new[] { 'A', 'A', 'A', 'B' }));
+        }
+
+        [Test]
         public void ExcelImportSkipsRowsWithoutAnAnswerAndKeepsARowsOwnCategory()
         {
             Start();
@@ -219,6 +259,24 @@ namespace QuestionManager.Tests
             Assert.That(Bank.Select(q => q.CorrectAnswer), Is.EqualTo(new[] { 'B', 'C' }));
             Assert.That(Bank.Select(q => q.Category), Is.EqualTo(new[] { "Math", "Arithmetic" }));
             Assert.That(Bank[0].OptionD, Is.EqualTo("15"));
+        }
+
+        [Test]
+        public void AnUnreadableBankIsKeptBeforeASaveRewritesIt()
+        {
+            File.WriteAllText(DataFile("questions.json"), "[{\"Id\":1,\"QuestionText\":");
+            bool told = false;
+            WhenShown(("MessageBoxForm", message =>
+            {
+                told = true;
+                message.Close();
+            }));
+            Start();
+
+            Call(form, "btnExportData_Click", null, EventArgs.Empty);
+
+            Assert.That(told, Is.True);
+            Assert.That(File.ReadAllText(DataFile("questions.json.bak")), Is.EqualTo("[{\"Id\":1,\"QuestionText\":"));
         }
 
         [Test]
