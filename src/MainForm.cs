@@ -1112,9 +1112,9 @@ namespace QuestionManager
         /// Turns raw extracted text into questions appended to the bank, and returns how many were
         /// added. It works in two passes. The first drops header and footer lines and joins wrapped
         /// lines. The second builds Question objects line by line. A question is kept only if it
-        /// has non-blank text, at least one option, and a CorrectAnswer of A to D once the next
-        /// question line or the end of input is reached. Anything else is silently dropped and not
-        /// counted.
+        /// has non-blank text and at least one option once the next question line or the end of
+        /// input is reached, and a CorrectAnswer of A to D, inline or from the answer key. Anything
+        /// else is silently dropped and not counted.
         /// </summary>
         private int ParseQuestionsFromText(string text, string category)
         {
