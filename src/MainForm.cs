@@ -1291,9 +1291,9 @@ namespace QuestionManager
             {
                 int qnum = int.Parse(m.Groups[1].Value);
                 char ans = char.ToUpper(m.Groups[2].Value[0]);
-                if (parsedByNumber.TryGetValue(qnum, out var td))
+                if (parsedByNumber.TryGetValue(qnum, out var question))
                 {
-                    td.CorrectAnswer = ans;
+                    question.CorrectAnswer = ans;
                 }
             }
         }
