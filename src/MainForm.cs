@@ -1025,7 +1025,6 @@ namespace QuestionManager
             // Typographic ligature characters are expanded to their letter pairs. The replacement
             // character becomes an apostrophe, so extracted words match the parser's patterns.
             return text.Replace("�", "'")
-                      .Replace("™", "™")
                       .Replace("ﬁ", "fi")
                       .Replace("ﬂ", "fl")
                       .Replace("ﬀ", "ff")
@@ -1384,10 +1383,6 @@ namespace QuestionManager
             // Also detect lines that hold only "number" + letter patterns.
             if (System.Text.RegularExpressions.Regex.IsMatch(line, @"^\s*(\d{1,3}\s*[\.\-:]\s*[A-Da-d]\b[\s,;]*)+$"))
                 return true;
-
-            // If line has multiple single-letter tokens, maybe it's a key.
-            if (System.Text.RegularExpressions.Regex.IsMatch(line, @"\b[A-Da-d]\b\s*[,;]?\s*\b[A-Da-d]\b"))
-                return false; // avoid catching option lines (which always have text)
 
             return false;
         }
