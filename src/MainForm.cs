@@ -442,8 +442,7 @@ namespace QuestionManager
         {
             try
             {
-                var list = questions.ToList();
-                string json = JsonConvert.SerializeObject(list, Formatting.Indented);
+                string json = JsonConvert.SerializeObject(questions, Formatting.Indented);
                 File.WriteAllText(dataFilePath, json);
                 statusLabel.Text = $"Saved {questions.Count} questions at {DateTime.Now:HH:mm:ss}";
             }
@@ -860,8 +859,7 @@ namespace QuestionManager
             System.Text.StringBuilder text = new System.Text.StringBuilder();
             foreach (DocumentFormat.OpenXml.Wordprocessing.Run run in paragraph.Elements<DocumentFormat.OpenXml.Wordprocessing.Run>())
             {
-                IEnumerable<DocumentFormat.OpenXml.Wordprocessing.Text> textElements = run.Elements<DocumentFormat.OpenXml.Wordprocessing.Text>();
-                foreach (DocumentFormat.OpenXml.Wordprocessing.Text textElement in textElements)
+                foreach (DocumentFormat.OpenXml.Wordprocessing.Text textElement in run.Elements<DocumentFormat.OpenXml.Wordprocessing.Text>())
                 {
                     text.Append(textElement.Text);
                 }
@@ -919,8 +917,7 @@ namespace QuestionManager
                                                 ref visible, ref openAndRepair, ref documentDirection,
                                                 ref noEncodingDialog, ref xmlTransform);
 
-                    string text = doc.Content.Text;
-                    return text;
+                    return doc.Content.Text;
                 }
                 finally
                 {
@@ -958,8 +955,7 @@ namespace QuestionManager
             try
             {
                 byte[] bytes = File.ReadAllBytes(filePath);
-                System.Text.Encoding encoding = System.Text.Encoding.Default;
-                string content = encoding.GetString(bytes);
+                string content = System.Text.Encoding.Default.GetString(bytes);
 
                 System.Text.RegularExpressions.MatchCollection matches = 
                     System.Text.RegularExpressions.Regex.Matches(content, @"[^\x00-\x1F\x7F]{10,}");
@@ -1421,8 +1417,7 @@ namespace QuestionManager
             try
             {
                 SaveQuestions();
-                string fullPath = Path.GetFullPath(dataFilePath);
-                statusLabel.Text = $"✓ All questions saved! | Total: {questions.Count} questions | Location: {Path.GetFileName(fullPath)}";
+                statusLabel.Text = $"✓ All questions saved! | Total: {questions.Count} questions | Location: {Path.GetFileName(dataFilePath)}";
             }
             catch (Exception ex)
             {
